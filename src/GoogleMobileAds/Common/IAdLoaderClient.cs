@@ -1,0 +1,16 @@
+/*
+ * Loads ads for an AdRequest, reporting failure or a loaded custom template ad via events.
+ */
+using System;
+
+using GoogleMobileAds.Api;
+
+namespace GoogleMobileAds.Common
+{
+    public interface IAdLoaderClient
+    {
+        event EventHandler<AdFailedToLoadEventArgs> OnAdFailedToLoad;
+        event EventHandler<CustomNativeEventArgs> OnCustomNativeTemplateAdLoaded;
+        void LoadAd(AdRequest request);
+    }
+}
