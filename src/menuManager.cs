@@ -64,6 +64,7 @@ public class menuManager : MonoBehaviour {
 
 	IEnumerator desactivateInGame () {
 		yield return new WaitForSeconds (2f);
+		if (state == 0)
 		inGameParentCanvas.SetActive (false);
 	}
 
