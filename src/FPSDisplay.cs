@@ -19,7 +19,7 @@ public class FPSDisplay : MonoBehaviour
 		style.alignment = TextAnchor.UpperLeft;
 		style.fontSize = h * 2 / 60;
 		style.normal.textColor = new Color (0.0f, 0.0f, 0.5f, 1.0f);
-		float msec = 0;
+		float msec = deltaTime * 1000.0f;
 		float fps = 1.0f / deltaTime;
 		string text = string.Format("{0:0.0} ({1:0.} fps)", msec, fps);
 		GUI.Label(rect, text, style);

@@ -70,7 +70,7 @@ public class entidad : MonoBehaviour {
 						metronomeCLicks++;
 
 					}
-					if(dif<=.3 && metronomeCLicks==2){
+					if(dif<=.03 && metronomeCLicks==2){
 						gameObject.GetComponent<AudioSource>().pitch = 1.15f;
 						gameObject.GetComponent<AudioSource>().Play();
 						metronomeCLicks++;

@@ -45,7 +45,7 @@ public class linesBg : MonoBehaviour {
 			yield return new WaitForSeconds(7);
 
 			for (int i = 0; i < puntos; i++) {
-				pointsToSet[i] = new Vector3(UnityEngine.Random.Range(minRangoX, maxRangoX), UnityEngine.Random.Range(minRangoX, maxRangoX), posZ);
+				pointsToSet[i] = new Vector3(UnityEngine.Random.Range(minRangoX, maxRangoX), UnityEngine.Random.Range(minRangeY, maxRangeY), posZ);
 			}
 		}
 	}

@@ -303,7 +303,7 @@ public class sceneManager : MonoBehaviour
             generar = false;
 
             FindObjectOfType<menuManager>().endGame();
-            FindObjectOfType<setStatistics>().updateInfo(level,tiempoJugando, tapsOk, tapsPerfects, tapsFailed, 0, _contadorCirculosGenerados, _contadorCuadradosGenerados, _contadorLineasGeneradas, 0);
+            FindObjectOfType<setStatistics>().updateInfo(level,tiempoJugando, tapsOk, tapsPerfects, tapsFailed, 0, _contadorCirculosGenerados, _contadorCuadradosGenerados, _contadorLineasGeneradas, _contadorTriangulosGenerados);
             progressBar.GetComponent<Image>().fillAmount = 0f;
 
             if(level > 1)
