@@ -33,4 +33,177 @@ public class GameTests : Run
 		Assert.Matches("^Triangulos: [1-9]", TextOf(Menu.deadStatistics.GetComponent<setStatistics>().triangulosSpaTxt));
 		Assert.Empty(errors.ToString());
 	}
+
+	[Theory]
+	[InlineData(0, 0, "1", 0.8f, true)]
+	[InlineData(3, 0, "1", 0.8f, false)]
+	[InlineData(0, 5, "5", 0.38f, false)]
+	public void Job03_Play_StartsAtTheSavedCheckpoint_TutorialOnlyOnTheFirstGamesAtLevel1(int played, int checkpoint, string level, float fill, bool tutorial)
+	{
+		PlayerPrefs.SetInt("partidasJugadas", played);
+		if (checkpoint > 0)
+			PlayerPrefs.SetInt("checkpoint Level", checkpoint);
+		Start();
+		Do("click playBtn", "wait 3");
+		Assert.True(Menu.inGameParentCanvas.activeInHierarchy);
+		Assert.False(Menu.mainMenuPatentCanvas.activeSelf);
+		Assert.Equal(level, TextOf(Scene.actualLevelText));
+		Assert.Equal(fill, Fill, 3);
+		mainCamera camera = UnityEngine.Object.FindObjectOfType<mainCamera>();
+		Assert.Contains(camera.GetComponent<Camera>().backgroundColor, camera.coloresFondo);
+		Do("wait 3");
+		Assert.Equal(tutorial, Scene.tutorialMessages.transform.GetChild(2).gameObject.activeSelf);
+	}
+
+	[Fact]
+	public void Job04_Level1_SpawnsPairsOfCircles_EachPairOneColourUnlikeTheLast()
+	{
+		Do("click playBtn");
+		Transform circles = Scene.parentPoolingCircles.transform;
+		List<Color> colours = new List<Color>();
+		// Circles last over 30 s at level 1, so the pool fills in spawn order: first, second, first...
+		Assert.True(RunUntil(() =>
+		{
+			GameObject next = circles.GetChild(colours.Count).gameObject;
+			if (next.activeSelf)
+			{
+				colours.Add(next.GetComponent<SpriteRenderer>().color);
+				if (colours.Count % 2 == 0)
+					Assert.Same(next, circles.GetChild(colours.Count - 2).GetComponent<entidad>().pareja);
+			}
+			return colours.Count == 12;
+		}, 35));
+		for (int i = 0; i < 12; i += 2)
+		{
+			Assert.Equal(colours[i], colours[i + 1]);
+			Assert.Contains(colours[i], Scene.colores);
+			if (i > 0)
+				Assert.NotEqual(colours[i - 2], colours[i]);
+		}
+		Assert.Empty(UnityEngine.Object.FindObjectsOfType<Square>());
+		Assert.Empty(UnityEngine.Object.FindObjectsOfType<linesEntidad>());
+	}
+
+	[Theory]
+	[InlineData(5, "parentPoolingSquares")]
+	[InlineData(14, "parentPoolingLines")]
+	[InlineData(15, "parentPoolingTriangles")]
+	public void Job04_EachLevelsModes_SpawnPairsFromTheirPool(int level, string pool)
+	{
+		PlayerPrefs.SetInt("checkpoint Level", level);
+		Start();
+		Transform parent = ((GameObject)typeof(sceneManager).GetField(pool).GetValue(Scene)).transform;
+		GameObject first = null, second = null;
+		// Another game when this one ends first.
+		for (int game = 0; game < 10 && second == null; game++)
+		{
+			Do("click playBtn");
+			RunUntil(() =>
+			{
+				for (int i = 0; i < parent.childCount && second == null; i++)
+				{
+					first = parent.GetChild(i).gameObject;
+					second = first.activeSelf ? first.GetComponent<entidad>()?.pareja ?? first.GetComponent<linesEntidad>()?.pareja : null;
+				}
+				return second != null || !Scene.generar;
+			}, 120);
+		}
+		Assert.NotNull(second);
+		Assert.Same(parent, second.transform.parent);
+		Assert.Equal(first.GetComponent<SpriteRenderer>().color, second.GetComponent<SpriteRenderer>().color);
+	}
+
+	[Fact]
+	public void Job05_SquaresShrinkAndGrow_SpinWithThePartnerFollowingTheAngle_AndLeave()
+	{
+		PlayerPrefs.SetInt("checkpoint Level", 5);
+		Start();
+		Do("click playBtn");
+		entidad first = null;
+		Assert.True(RunUntil(() => (first = UnityEngine.Object.FindObjectsOfType<entidad>().FirstOrDefault(e => e.pareja != null)) != null, 20));
+		Transform a = first.transform, b = first.pareja.transform;
+		float scaleA = a.localScale.x, scaleB = b.localScale.x, angle = a.eulerAngles.z;
+		Do("wait 0.5");
+		Assert.True(a.localScale.x < scaleA && b.localScale.x > scaleB);
+		Assert.NotEqual(angle, a.eulerAngles.z);
+		float followed = a.eulerAngles.z * (1 - Mathf.Abs(a.localScale.x - b.localScale.x));
+		Assert.InRange((b.eulerAngles.z - followed + 540) % 360 - 180, -1f, 1f);
+		Assert.True(RunUntil(() => !a.gameObject.activeSelf && !b.gameObject.activeSelf, 60));
+	}
+
+	[Theory]
+	[InlineData(0)]
+	[InlineData(1)]
+	public void Job05_LinesSlideAlongTheirModeAndLeaveOffScreen(int mode)
+	{
+		GameObject line = Scene.createLine(5, Color.white, mode);
+		Vector3 start = line.transform.position;
+		Do("wait 1");
+		Vector3 moved = line.transform.position;
+		Assert.Equal(1.5f, mode == 0 ? moved.y - start.y : moved.x - start.x, 2);
+		Assert.Equal(mode * 90, line.transform.eulerAngles.z);
+		Assert.True(RunUntil(() => !line.activeSelf, 20));
+	}
+
+	// Level 2 (progress 38) with no new shapes, and one still pair: the first's scale or position
+	// is the second's plus gap (kind 0 circles, 1 vertical lines, 2 horizontal lines).
+	static GameObject[] StillPairAtLevel2(int kind, float gap)
+	{
+		Do("click playBtn");
+		Scene.generar = false;
+		Do("key P", "wait 0.1");
+		GameObject a = kind == 0 ? Scene.createCircle(0, Color.white) : Scene.createLine(0, Color.white, kind - 1);
+		GameObject b = kind == 0 ? Scene.createCircle(0, Color.white) : Scene.createLine(0, Color.white, kind - 1);
+		if (kind == 0)
+		{
+			a.transform.localScale = new Vector3(0.5f + gap, 0.5f + gap);
+			b.transform.localScale = new Vector3(0.5f, 0.5f);
+			a.GetComponent<entidad>().pareja = b;
+		}
+		else
+		{
+			a.transform.position = kind == 1 ? new Vector3(0, gap) : new Vector3(gap, 0);
+			b.transform.position = new Vector3(0, 0);
+			a.GetComponent<linesEntidad>().pareja = b;
+		}
+		return new[] { a, b };
+	}
+
+	[Theory]
+	[InlineData(0, 0.005f, "PERFECTO!", 20)]
+	[InlineData(0, 0.03f, "bien!", 10)]
+	[InlineData(0, 0.07f, "Fallado", -15)]
+	[InlineData(0, 0.15f, null, 0)]
+	[InlineData(1, 0.05f, "PERFECTO!", 20)]
+	[InlineData(1, 0.09f, "bien!", 10)]
+	[InlineData(1, 0.15f, "Fallado", -15)]
+	[InlineData(1, 0.3f, null, 0)]
+	public void Job06_Tap_JudgesTheOpenPairByItsGap(int kind, float gap, string verdict, int points)
+	{
+		GameObject[] pair = StillPairAtLevel2(kind, gap);
+		Color hit = kind == 0 ? pair[0].GetComponent<entidad>().colorAproved : pair[0].GetComponent<linesEntidad>().colorAproved;
+		Color miss = kind == 0 ? pair[0].GetComponent<entidad>().colorDestructed : pair[0].GetComponent<linesEntidad>().colorDestructed;
+		Do("key Space", "wait 0.05");
+		Assert.Equal(points > 0, Scene.flashBgObject.GetComponent<UnityEngine.UI.Image>().color.a > 0);
+		Do("wait 4");
+		Assert.Equal((38 + points) / 100f, Fill, 3);
+		string tapped = log.ToString().Split("TAP")[1];
+		foreach (string word in new[] { "PERFECTO!", "bien!", "Fallado" })
+			Assert.Equal(word == verdict, tapped.Contains(word));
+		Color expected = points > 0 ? hit : points < 0 ? miss : Color.white;
+		Assert.All(pair, shape => Assert.Equal(expected, shape.GetComponent<SpriteRenderer>().color));
+	}
+
+	[Theory]
+	[InlineData(0, -0.04f)]
+	[InlineData(1, -0.41f)]
+	[InlineData(2, -0.04f)]
+	public void Job07_PairPassedUntapped_Costs15OnceAndTurnsTheMissColour(int kind, float gap)
+	{
+		GameObject[] pair = StillPairAtLevel2(kind, gap);
+		Do("wait 4");
+		Assert.Equal(0.23f, Fill, 3);
+		Color miss = kind == 0 ? pair[0].GetComponent<entidad>().colorDestructed : pair[0].GetComponent<linesEntidad>().colorDestructed;
+		Assert.All(pair, shape => Assert.Equal(miss, shape.GetComponent<SpriteRenderer>().color));
+	}
 }
