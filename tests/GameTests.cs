@@ -206,4 +206,74 @@ public class GameTests : Run
 		Color miss = kind == 0 ? pair[0].GetComponent<entidad>().colorDestructed : pair[0].GetComponent<linesEntidad>().colorDestructed;
 		Assert.All(pair, shape => Assert.Equal(miss, shape.GetComponent<SpriteRenderer>().color));
 	}
+
+	[Fact]
+	public void Job08_Hud_FollowsTheProgressAndTheLevel()
+	{
+		Do("click playBtn", "wait 0.5");
+		Assert.InRange(Fill, 0.3f, 0.75f);
+		Do("wait 3");
+		Assert.Equal(0.8f, Fill, 3);
+		Assert.Equal("1", TextOf(Scene.actualLevelText));
+		Assert.Equal("2", TextOf(Scene.nextLevelText));
+		Do("key P", "wait 0.1");
+		Assert.Equal("3", TextOf(Scene.nextLevelText));
+		Do("wait 3");
+		Assert.Equal(0.38f, Fill, 3);
+	}
+
+	static int Fails => int.Parse(TextOf(Menu.deadStatistics.GetComponent<setStatistics>().fallidosTxt).Split(' ')[1]);
+
+	[Fact]
+	public void Job09_LevelUpAt100_ShowsTheStrip_SavesTheCheckpoint_AndTheNextGameStartsThere()
+	{
+		Do("click playBtn");
+		for (int i = 0; i < 4; i++)
+			Do("key P", "wait 0.1");
+		Assert.Equal("5", TextOf(Scene.actualLevelText));
+		Assert.Equal("levelUPtxt", Scene.inGameCanvas.GetComponent<Animation>().lastPlayed);
+		Assert.True(UnityEngine.Object.FindObjectOfType<soundManager>().levelUp.isPlaying);
+		LevelCountcontainer strip = UnityEngine.Object.FindObjectOfType<LevelCountcontainer>();
+		GameObject[] cells = { strip.cell1, strip.cell2, strip.cell3, strip.cell4, strip.cell5 };
+		Assert.Equal(new[] { "4", "5", "6", "7", "8" }, cells.Select(c => TextOf(c, "Text")));
+		// The marks are those of levels 5 to 9, one to the right of the numbers.
+		Assert.Equal(new[] { true, false, false, true, false }, cells.Select(c => c.transform.Find("backgroundCp").gameObject.activeSelf));
+		Assert.False(strip.checkpointText.activeSelf);
+		Do("key P", "wait 0.1", "key P", "wait 0.1");
+		Assert.True(strip.checkpointText.activeInHierarchy);
+		Assert.Equal(5, PlayerPrefs.GetInt("checkpoint Level"));
+
+		Assert.True(RunUntil(() => !Scene.generar, 120));
+		Assert.Equal("5", TextOf(Menu.levelCheckpoint, "Text"));
+		Do("click playBtn", "wait 0.1");
+		Assert.Equal("5", TextOf(Scene.actualLevelText));
+		// Counters start again: 38 is lost in 3 fails.
+		Assert.True(RunUntil(() => !Scene.generar, 120));
+		Assert.InRange(Fails, 3, 5);
+	}
+
+	[Theory]
+	[InlineData(0, 0)]
+	[InlineData(1, 1)]
+	public void Job10_GameOverAt0_ShowsTheStatistics_CountsGamesPastLevel1(int levelUps, int gamesPlayed)
+	{
+		Do("click playBtn");
+		for (int i = 0; i < levelUps; i++)
+			Do("key P", "wait 0.1");
+		int frames = 6 * levelUps;
+		for (; Scene.generar && frames < 12000; frames++)
+			Engine.Frame();
+		setStatistics statistics = Menu.deadStatistics.GetComponent<setStatistics>();
+		Assert.True(Menu.deadStatistics.activeInHierarchy);
+		Assert.Equal("Has llegado a la fase " + (1 + levelUps) + ". Genial!", TextOf(statistics.topText));
+		string[] time = TextOf(statistics.tiempoEnJuegoTxt).Split(' ')[2].Split(':');
+		Assert.InRange(int.Parse(time[0]) * 60 + int.Parse(time[1]), frames / 60 - 1, frames / 60);
+		Assert.True(Fails * 15 >= (levelUps == 0 ? 80 : 38));
+		Assert.Equal("Aprobados: 0", TextOf(statistics.aprovadosTxt));
+		Assert.Matches("^Circulos: [1-9]", TextOf(statistics.circulosSpaTxt));
+		Assert.Equal(gamesPlayed, PlayerPrefs.GetInt("partidasJugadas"));
+		Do("wait 2.1");
+		Assert.False(Menu.inGameParentCanvas.activeSelf);
+		Assert.All(UnityEngine.Object.FindObjectsOfType<entidad>(), e => Assert.Equal(e.colorDestructed, e.GetComponent<SpriteRenderer>().color));
+	}
 }

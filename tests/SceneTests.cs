@@ -32,4 +32,62 @@ public class SceneTests : Run
 		}, 25));
 		Assert.Equal((angle + 10 * 21) % 360, background.transform.eulerAngles.z, 0);
 	}
+
+	[Fact]
+	public void Job13_Sound_RhythmAndDrumRollFollowTheProgress_ClipsPlayByName()
+	{
+		soundManager sounds = UnityEngine.Object.FindObjectOfType<soundManager>();
+		Do("click playBtn", "wait 0.2");
+		Assert.True(sounds.redoble.mute);
+		Do("wait 3");
+		Assert.False(sounds.redoble.mute);
+		Assert.Equal(Fill - 0.7f, sounds.redoble.volume, 4);
+		Assert.Equal(Fill * 1.4f, sounds.sonidoRitmoProgreso.pitch, 4);
+		Assert.False(sounds.tapSound.isPlaying);
+		Do("key Space", "wait 0.1");
+		Assert.True(sounds.tapSound.isPlaying);
+	}
+
+	[Fact]
+	public void Job14_Camera_FirstColourOnTheFirstGame_DepthEffectEasesTheSize()
+	{
+		mainCamera camera = UnityEngine.Object.FindObjectOfType<mainCamera>();
+		Camera view = camera.GetComponent<Camera>();
+		Assert.Equal(camera.coloresFondo[0], view.backgroundColor);
+		for (int frame = 0; frame < 240; frame++)
+		{
+			camera.deepFieldEffect(2);
+			Engine.Frame();
+		}
+		float size = view.orthographicSize;
+		Assert.InRange(size, 6.9f, 7f);
+		camera.deepFieldEffect(0);
+		Assert.Equal(size, view.orthographicSize);
+	}
+
+	[Fact]
+	public void Job16_BeatDetectors_RunEveryFrameOfTheWholeScene_WithoutErrors()
+	{
+		// Their result is a local that nothing reads: running the scene's frames with them is the test.
+		Assert.NotNull(UnityEngine.Object.FindObjectOfType<beatDetect>());
+		Assert.NotNull(UnityEngine.Object.FindObjectOfType<beatDetector2>());
+		Do("click playBtn", "wait 10");
+		Assert.Empty(errors.ToString());
+	}
+
+	[Fact]
+	public void Job17_Ads_InterstitialShownAtSomeGameOvers_RequestedAgainAfterShowing()
+	{
+		PlayerPrefs.SetInt("checkpoint Level", 15);
+		Start();
+		int shown = 0;
+		for (int game = 0; game < 40 && shown < 2; game++)
+		{
+			Do("click playBtn");
+			Assert.True(RunUntil(() => !Scene.generar, 120));
+			shown = log.ToString().Split("Interstitial ad shown").Length - 1;
+		}
+		Assert.Equal(2, shown);
+		Assert.Empty(errors.ToString());
+	}
 }
