@@ -58,22 +58,31 @@ public class GameTests : Run
 	[Fact]
 	public void Job04_Level1_SpawnsPairsOfCircles_EachPairOneColourUnlikeTheLast()
 	{
-		Do("click playBtn");
 		Transform circles = Scene.parentPoolingCircles.transform;
+		HashSet<GameObject> shown = new HashSet<GameObject>();
 		List<Color> colours = new List<Color>();
-		// Circles last over 30 s at level 1, so the pool fills in spawn order: first, second, first...
+		GameObject previous = null;
+		// At level 1 a pair's second comes before the next pair's first; games follow one another.
 		Assert.True(RunUntil(() =>
 		{
-			GameObject next = circles.GetChild(colours.Count).gameObject;
-			if (next.activeSelf)
+			if (!Scene.generar)
+				Do("click playBtn");
+			for (int i = 0; i < circles.childCount; i++)
 			{
-				colours.Add(next.GetComponent<SpriteRenderer>().color);
-				if (colours.Count % 2 == 0)
-					Assert.Same(next, circles.GetChild(colours.Count - 2).GetComponent<entidad>().pareja);
+				GameObject circle = circles.GetChild(i).gameObject;
+				if (!circle.activeSelf)
+					shown.Remove(circle);
+				else if (shown.Add(circle))
+				{
+					colours.Add(circle.GetComponent<SpriteRenderer>().color);
+					if (colours.Count % 2 == 0)
+						Assert.Same(circle, previous.GetComponent<entidad>().pareja);
+					previous = circle;
+				}
 			}
-			return colours.Count == 12;
-		}, 35));
-		for (int i = 0; i < 12; i += 2)
+			return colours.Count == 40;
+		}, 200));
+		for (int i = 0; i < 40; i += 2)
 		{
 			Assert.Equal(colours[i], colours[i + 1]);
 			Assert.Contains(colours[i], Scene.colores);

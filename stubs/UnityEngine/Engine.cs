@@ -258,9 +258,10 @@ namespace UnityEngine
 		public static void Frame()
 		{
 			Input.NextFrame();
-			Send(b => !b.awoken, b => b.awoken = true, "Awake");
-			Send(b => !b.started, b => b.started = true, "Start");
-			Send(b => b.started, b => { }, "Update");
+			MonoBehaviour[] scripts = objects.SelectMany(o => o.GetComponents<MonoBehaviour>()).ToArray();
+			Send(scripts, b => !b.awoken, b => b.awoken = true, "Awake");
+			Send(scripts, b => !b.started, b => b.started = true, "Start");
+			Send(scripts, b => b.started, b => { }, "Update");
 			foreach (Coroutine c in coroutines.ToArray())
 			{
 				if (!c.owner.gameObject.activeInHierarchy)
@@ -269,15 +270,15 @@ namespace UnityEngine
 					Step(c);
 			}
 			GUI.labels.Clear();
-			Send(b => b.started, b => { }, "OnGUI");
+			Send(scripts, b => b.started, b => { }, "OnGUI");
 			frame++;
 			if (reload)
 				Build();
 		}
 
-		static void Send(Func<MonoBehaviour, bool> due, Action<MonoBehaviour> mark, string message)
+		static void Send(MonoBehaviour[] scripts, Func<MonoBehaviour, bool> due, Action<MonoBehaviour> mark, string message)
 		{
-			foreach (MonoBehaviour b in objects.SelectMany(o => o.GetComponents<MonoBehaviour>()).ToArray())
+			foreach (MonoBehaviour b in scripts)
 			{
 				if (b.gameObject.activeInHierarchy && due(b))
 				{
