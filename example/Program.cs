@@ -31,9 +31,9 @@ public static class Program
 	public static void Command(string line)
 	{
 		string[] words = line.Split(' ', 2, StringSplitOptions.RemoveEmptyEntries);
-		string argument = words.Length > 1 ? words[1].Trim() : "";
 		if (words.Length == 0)
 			return;
+		string argument = words.Length > 1 ? words[1].Trim() : "";
 		if (words[0] == "wait" && float.TryParse(argument, NumberStyles.Float, CultureInfo.InvariantCulture, out float seconds))
 			Engine.Run(seconds);
 		else if (words[0] == "key" && Enum.TryParse(argument, out KeyCode key))

@@ -1,39 +1,11 @@
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
+using Object = UnityEngine.Object;
 using Xunit;
 
 public class GameTests : Run
 {
-	[Fact]
-	public void Job05_ClosingPair_PlaysThreeRisingClicksInThreeFrames()
-	{
-		Do("click playBtn");
-		entidad first = null;
-		Assert.True(RunUntil(() => (first = UnityEngine.Object.FindObjectsOfType<entidad>().FirstOrDefault(e => e.pareja != null)) != null, 20));
-		AudioSource click = first.GetComponent<AudioSource>();
-		List<float> heard = new List<float>();
-		RunUntil(() =>
-		{
-			if (click.isPlaying && (heard.Count == 0 || heard[^1] != click.pitch))
-				heard.Add(click.pitch);
-			return heard.Count == 3 || !first.gameObject.activeSelf;
-		}, 30);
-		Assert.Equal(new[] { 1f, 1.07f, 1.15f }, heard);
-	}
-
-	[Fact]
-	public void Job10_GameOverAfterTriangles_CountsThemInTheStatistics()
-	{
-		Do("click playBtn");
-		for (int i = 0; i < 14; i++)
-			Do("key P", "wait 0.1");
-		Assert.Equal("15", TextOf(Scene.actualLevelText));
-		Assert.True(RunUntil(() => Menu.deadStatistics.activeInHierarchy, 120));
-		Assert.Matches("^Triangulos: [1-9]", TextOf(Menu.deadStatistics.GetComponent<setStatistics>().triangulosSpaTxt));
-		Assert.Empty(errors.ToString());
-	}
-
 	[Theory]
 	[InlineData(0, 0, "1", 0.8f, true)]
 	[InlineData(3, 0, "1", 0.8f, false)]
@@ -49,7 +21,7 @@ public class GameTests : Run
 		Assert.False(Menu.mainMenuPatentCanvas.activeSelf);
 		Assert.Equal(level, TextOf(Scene.actualLevelText));
 		Assert.Equal(fill, Fill, 3);
-		mainCamera camera = UnityEngine.Object.FindObjectOfType<mainCamera>();
+		mainCamera camera = Object.FindObjectOfType<mainCamera>();
 		Assert.Contains(camera.GetComponent<Camera>().backgroundColor, camera.coloresFondo);
 		Do("wait 3");
 		Assert.Equal(tutorial, Scene.tutorialMessages.transform.GetChild(2).gameObject.activeSelf);
@@ -89,8 +61,8 @@ public class GameTests : Run
 			if (i > 0)
 				Assert.NotEqual(colours[i - 2], colours[i]);
 		}
-		Assert.Empty(UnityEngine.Object.FindObjectsOfType<Square>());
-		Assert.Empty(UnityEngine.Object.FindObjectsOfType<linesEntidad>());
+		Assert.Empty(Object.FindObjectsOfType<Square>());
+		Assert.Empty(Object.FindObjectsOfType<linesEntidad>());
 	}
 
 	[Theory]
@@ -123,13 +95,30 @@ public class GameTests : Run
 	}
 
 	[Fact]
+	public void Job05_ClosingPair_PlaysThreeRisingClicksInThreeFrames()
+	{
+		Do("click playBtn");
+		entidad first = null;
+		Assert.True(RunUntil(() => (first = Object.FindObjectsOfType<entidad>().FirstOrDefault(e => e.pareja != null)) != null, 20));
+		AudioSource click = first.GetComponent<AudioSource>();
+		List<float> heard = new List<float>();
+		RunUntil(() =>
+		{
+			if (click.isPlaying && (heard.Count == 0 || heard[^1] != click.pitch))
+				heard.Add(click.pitch);
+			return heard.Count == 3 || !first.gameObject.activeSelf;
+		}, 30);
+		Assert.Equal(new[] { 1f, 1.07f, 1.15f }, heard);
+	}
+
+	[Fact]
 	public void Job05_SquaresShrinkAndGrow_SpinWithThePartnerFollowingTheAngle_AndLeave()
 	{
 		PlayerPrefs.SetInt("checkpoint Level", 5);
 		Start();
 		Do("click playBtn");
 		entidad first = null;
-		Assert.True(RunUntil(() => (first = UnityEngine.Object.FindObjectsOfType<entidad>().FirstOrDefault(e => e.pareja != null)) != null, 20));
+		Assert.True(RunUntil(() => (first = Object.FindObjectsOfType<entidad>().FirstOrDefault(e => e.pareja != null)) != null, 20));
 		Transform a = first.transform, b = first.pareja.transform;
 		float scaleA = a.localScale.x, scaleB = b.localScale.x, angle = a.eulerAngles.z;
 		Do("wait 0.5");
@@ -241,8 +230,8 @@ public class GameTests : Run
 			Do("key P", "wait 0.1");
 		Assert.Equal("5", TextOf(Scene.actualLevelText));
 		Assert.Equal("levelUPtxt", Scene.inGameCanvas.GetComponent<Animation>().lastPlayed);
-		Assert.True(UnityEngine.Object.FindObjectOfType<soundManager>().levelUp.isPlaying);
-		LevelCountcontainer strip = UnityEngine.Object.FindObjectOfType<LevelCountcontainer>();
+		Assert.True(Object.FindObjectOfType<soundManager>().levelUp.isPlaying);
+		LevelCountcontainer strip = Object.FindObjectOfType<LevelCountcontainer>();
 		GameObject[] cells = { strip.cell1, strip.cell2, strip.cell3, strip.cell4, strip.cell5 };
 		Assert.Equal(new[] { "4", "5", "6", "7", "8" }, cells.Select(c => TextOf(c, "Text")));
 		// The marks are those of levels 5 to 9, one to the right of the numbers.
@@ -259,6 +248,18 @@ public class GameTests : Run
 		// Counters start again: 38 is lost in 3 fails.
 		Assert.True(RunUntil(() => !Scene.generar, 120));
 		Assert.InRange(Fails, 3, 5);
+	}
+
+	[Fact]
+	public void Job10_GameOverAfterTriangles_CountsThemInTheStatistics()
+	{
+		Do("click playBtn");
+		for (int i = 0; i < 14; i++)
+			Do("key P", "wait 0.1");
+		Assert.Equal("15", TextOf(Scene.actualLevelText));
+		Assert.True(RunUntil(() => Menu.deadStatistics.activeInHierarchy, 120));
+		Assert.Matches("^Triangulos: [1-9]", TextOf(Menu.deadStatistics.GetComponent<setStatistics>().triangulosSpaTxt));
+		Assert.Empty(errors.ToString());
 	}
 
 	[Theory]
@@ -283,6 +284,6 @@ public class GameTests : Run
 		Assert.Equal(gamesPlayed, PlayerPrefs.GetInt("partidasJugadas"));
 		Do("wait 2.1");
 		Assert.False(Menu.inGameParentCanvas.activeSelf);
-		Assert.All(UnityEngine.Object.FindObjectsOfType<entidad>(), e => Assert.Equal(e.colorDestructed, e.GetComponent<SpriteRenderer>().color));
+		Assert.All(Object.FindObjectsOfType<entidad>(), e => Assert.Equal(e.colorDestructed, e.GetComponent<SpriteRenderer>().color));
 	}
 }

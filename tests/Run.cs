@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using UnityEngine;
+using Object = UnityEngine.Object;
 using UnityEngine.UI;
 using Xunit;
 
@@ -46,8 +47,8 @@ public abstract class Run : IDisposable
 		return done();
 	}
 
-	protected static sceneManager Scene => UnityEngine.Object.FindObjectOfType<sceneManager>();
-	protected static menuManager Menu => UnityEngine.Object.FindObjectOfType<menuManager>();
+	protected static sceneManager Scene => Object.FindObjectOfType<sceneManager>();
+	protected static menuManager Menu => Object.FindObjectOfType<menuManager>();
 	protected static float Fill => Scene.progressBar.GetComponent<Image>().fillAmount;
 
 	protected static string TextOf(GameObject o) => o.GetComponent<Text>().text;

@@ -1,5 +1,6 @@
 using System.Reflection;
 using UnityEngine;
+using Object = UnityEngine.Object;
 using Xunit;
 
 public class SceneTests : Run
@@ -14,7 +15,7 @@ public class SceneTests : Run
 	[Fact]
 	public void Job15_Background_ReshufflesWithinItsRangesAndSpins()
 	{
-		linesBg background = UnityEngine.Object.FindObjectOfType<linesBg>();
+		linesBg background = Object.FindObjectOfType<linesBg>();
 		FieldInfo targets = typeof(linesBg).GetField("pointsToSet", BindingFlags.Instance | BindingFlags.NonPublic);
 		float lastX = 0, angle = background.transform.eulerAngles.z;
 		int reshuffles = 0;
@@ -36,7 +37,7 @@ public class SceneTests : Run
 	[Fact]
 	public void Job13_Sound_RhythmAndDrumRollFollowTheProgress_ClipsPlayByName()
 	{
-		soundManager sounds = UnityEngine.Object.FindObjectOfType<soundManager>();
+		soundManager sounds = Object.FindObjectOfType<soundManager>();
 		Do("click playBtn", "wait 0.2");
 		Assert.True(sounds.redoble.mute);
 		Do("wait 3");
@@ -51,7 +52,7 @@ public class SceneTests : Run
 	[Fact]
 	public void Job14_Camera_FirstColourOnTheFirstGame_DepthEffectEasesTheSize()
 	{
-		mainCamera camera = UnityEngine.Object.FindObjectOfType<mainCamera>();
+		mainCamera camera = Object.FindObjectOfType<mainCamera>();
 		Camera view = camera.GetComponent<Camera>();
 		Assert.Equal(camera.coloresFondo[0], view.backgroundColor);
 		for (int frame = 0; frame < 240; frame++)
@@ -69,8 +70,8 @@ public class SceneTests : Run
 	public void Job16_BeatDetectors_RunEveryFrameOfTheWholeScene_WithoutErrors()
 	{
 		// Their result is a local that nothing reads: running the scene's frames with them is the test.
-		Assert.NotNull(UnityEngine.Object.FindObjectOfType<beatDetect>());
-		Assert.NotNull(UnityEngine.Object.FindObjectOfType<beatDetector2>());
+		Assert.NotNull(Object.FindObjectOfType<beatDetect>());
+		Assert.NotNull(Object.FindObjectOfType<beatDetector2>());
 		Do("click playBtn", "wait 10");
 		Assert.Empty(errors.ToString());
 	}
