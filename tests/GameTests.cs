@@ -222,12 +222,18 @@ public class GameTests : Run
 
 	static int Fails => int.Parse(TextOf(Menu.deadStatistics.GetComponent<setStatistics>().fallidosTxt).Split(' ')[1]);
 
+	// Play, then P for each level up (6 frames each).
+	static void PlayAndLevelUp(int levels)
+	{
+		Do("click playBtn");
+		for (int i = 0; i < levels; i++)
+			Do("key P", "wait 0.1");
+	}
+
 	[Fact]
 	public void Job09_LevelUpAt100_ShowsTheStrip_SavesTheCheckpoint_AndTheNextGameStartsThere()
 	{
-		Do("click playBtn");
-		for (int i = 0; i < 4; i++)
-			Do("key P", "wait 0.1");
+		PlayAndLevelUp(4);
 		Assert.Equal("5", TextOf(Scene.actualLevelText));
 		Assert.Equal("levelUPtxt", Scene.inGameCanvas.GetComponent<Animation>().lastPlayed);
 		Assert.True(Object.FindObjectOfType<soundManager>().levelUp.isPlaying);
@@ -253,9 +259,7 @@ public class GameTests : Run
 	[Fact]
 	public void Job10_GameOverAfterTriangles_CountsThemInTheStatistics()
 	{
-		Do("click playBtn");
-		for (int i = 0; i < 14; i++)
-			Do("key P", "wait 0.1");
+		PlayAndLevelUp(14);
 		Assert.Equal("15", TextOf(Scene.actualLevelText));
 		Assert.True(RunUntil(() => Menu.deadStatistics.activeInHierarchy, 120));
 		Assert.Matches("^Triangulos: [1-9]", TextOf(Menu.deadStatistics.GetComponent<setStatistics>().triangulosSpaTxt));
@@ -267,9 +271,7 @@ public class GameTests : Run
 	[InlineData(1, 1)]
 	public void Job10_GameOverAt0_ShowsTheStatistics_CountsGamesPastLevel1(int levelUps, int gamesPlayed)
 	{
-		Do("click playBtn");
-		for (int i = 0; i < levelUps; i++)
-			Do("key P", "wait 0.1");
+		PlayAndLevelUp(levelUps);
 		int frames = 6 * levelUps;
 		for (; Scene.generar && frames < 12000; frames++)
 			Engine.Frame();
