@@ -28,6 +28,7 @@ public class mainCamera : MonoBehaviour {
 	public void deepFieldEffect(float amount) {
 		if (amount == 0) {
 			apliquingEffect = false;
+			GetComponent<Camera> ().orthographicSize = cameraSizeIni;
 		} else {
 			apliquingEffect = true;
 			amount = 5 + amount;

@@ -71,6 +71,7 @@ public class sceneManager : MonoBehaviour
 
     float tiempoJugando;
     InterstitialAd interstitial;
+    IEnumerator _fijador;
 
     private void Awake()
     {
@@ -489,8 +490,9 @@ public class sceneManager : MonoBehaviour
     public void tapOk(int level = 0)
     {
         //reverse the effect of bg in return to original colo
-        IEnumerator _fijador = bgFlashEjecutor();
-        StopCoroutine(_fijador);
+        if (_fijador != null)
+            StopCoroutine(_fijador);
+        _fijador = bgFlashEjecutor();
 
         flashBgObject.GetComponent<Image>().color = flashInBg;
         StartCoroutine(_fijador);

@@ -50,20 +50,20 @@ public class SceneTests : Run
 	}
 
 	[Fact]
-	public void Job14_Camera_FirstColourOnTheFirstGame_DepthEffectEasesTheSize()
+	public void Job14_Camera_FirstColourOnTheFirstGame_DepthEffectEasesTheSize_OffRestoresIt()
 	{
 		mainCamera camera = Object.FindObjectOfType<mainCamera>();
 		Camera view = camera.GetComponent<Camera>();
+		float sizeAtStart = view.orthographicSize;
 		Assert.Equal(camera.coloresFondo[0], view.backgroundColor);
 		for (int frame = 0; frame < 240; frame++)
 		{
 			camera.deepFieldEffect(2);
 			Engine.Frame();
 		}
-		float size = view.orthographicSize;
-		Assert.InRange(size, 6.9f, 7f);
+		Assert.InRange(view.orthographicSize, 6.9f, 7f);
 		camera.deepFieldEffect(0);
-		Assert.Equal(size, view.orthographicSize);
+		Assert.Equal(sizeAtStart, view.orthographicSize);
 	}
 
 	[Fact]
