@@ -58,11 +58,9 @@ public class setStatistics : MonoBehaviour
 
     string convertTime()
     {
-        float _minutos = segundosAguantados;
+        string _minutos = Mathf.Floor(segundosAguantados / 60).ToString("00");
+        string _segundos = Mathf.Floor(segundosAguantados % 60).ToString("00");
 
-        string __minutos = (Mathf.Floor(_minutos / 60)).ToString("00");
-        string __segundos = Mathf.Floor(_minutos % 60).ToString("00");
-
-        return __minutos + ":" + __segundos;
+        return _minutos + ":" + _segundos;
     }
 }
