@@ -71,7 +71,7 @@ public class sceneManager : MonoBehaviour
 
     float tiempoJugando;
     InterstitialAd interstitial;
-    IEnumerator _fijador;
+    IEnumerator _bgFlashActual;
 
     private void Awake()
     {
@@ -158,32 +158,32 @@ public class sceneManager : MonoBehaviour
 
         soundManager.playSound("tap");
 
-        GameObject[] _objsEnMallaV1 = GameObject.FindGameObjectsWithTag("entidad");
+        GameObject[] _entidadesEvaluar = GameObject.FindGameObjectsWithTag("entidad");
 
         GameObject _objMasCercano = null;
         entidad c_entidad = null;
 
         float _distanciaMasCercano = 99999f;
 
-        for (int i = 0; i < _objsEnMallaV1.Length; i++)
+        for (int i = 0; i < _entidadesEvaluar.Length; i++)
         {
-            GameObject __objEvaluar = _objsEnMallaV1[i];
-            c_entidad = __objEvaluar.GetComponent<entidad>(); 
+            GameObject _objEvaluar = _entidadesEvaluar[i];
+            c_entidad = _objEvaluar.GetComponent<entidad>(); 
 
             if (c_entidad.pareja != null && !c_entidad.fallido && !c_entidad.acertado)
             {
-                float _distancia = Mathf.Abs(__objEvaluar.transform.localScale.x - c_entidad.pareja.transform.localScale.x);
+                float _distancia = Mathf.Abs(_objEvaluar.transform.localScale.x - c_entidad.pareja.transform.localScale.x);
 
                 if (_distancia < _distanciaMasCercano)
                 {
-                    _objMasCercano = __objEvaluar;
+                    _objMasCercano = _objEvaluar;
                     _distanciaMasCercano = _distancia;
                 }
             }
             
         }
 
-        if (_objsEnMallaV1.Length > 0)
+        if (_entidadesEvaluar.Length > 0)
         {
             if (_objMasCercano != null && _objMasCercano.GetComponent<entidad>() != null)
             {
@@ -227,16 +227,16 @@ public class sceneManager : MonoBehaviour
         {
             for (int i = 0; i < _linesEntidadesEvaluar.Length; i++)
             {
-                GameObject __objEvaluar = _linesEntidadesEvaluar[i];
-                linesEntidad _c_lineEntidad = __objEvaluar.GetComponent<linesEntidad>(); 
+                GameObject _objEvaluar = _linesEntidadesEvaluar[i];
+                linesEntidad _c_lineEntidad = _objEvaluar.GetComponent<linesEntidad>(); 
 
                 if (_c_lineEntidad.pareja != null && !_c_lineEntidad.fallido && !_c_lineEntidad.acertado)
                 {
-                    float _distancia = Vector2.Distance(__objEvaluar.transform.position, _c_lineEntidad.pareja.transform.position);
+                    float _distancia = Vector2.Distance(_objEvaluar.transform.position, _c_lineEntidad.pareja.transform.position);
 
                     if (_distancia < _distanciaMasCercano)
                     {
-                        _objMasCercano = __objEvaluar;
+                        _objMasCercano = _objEvaluar;
                         _distanciaMasCercano = _distancia;
                     }
                 }
@@ -460,7 +460,7 @@ public class sceneManager : MonoBehaviour
                     }
                     else
                     {
-                        _child.transform.position = new Vector2(0, (float)UnityEngine.Random.Range(7, 10));
+                        _child.transform.position = new Vector2(0, UnityEngine.Random.Range(7, 10));
                     }
                 }
                 if(modeLine == 1)
@@ -487,23 +487,23 @@ public class sceneManager : MonoBehaviour
 
     #region accion tap
 
-    public void tapOk(int level = 0)
+    public void tapOk(int tapLevel = 0)
     {
         //reverse the effect of bg in return to original colo
-        if (_fijador != null)
-            StopCoroutine(_fijador);
-        _fijador = bgFlashEjecutor();
+        if (_bgFlashActual != null)
+            StopCoroutine(_bgFlashActual);
+        _bgFlashActual = bgFlashEjecutor();
 
         flashBgObject.GetComponent<Image>().color = flashInBg;
-        StartCoroutine(_fijador);
+        StartCoroutine(_bgFlashActual);
 
-        if (level == 0)
+        if (tapLevel == 0)
         {
             progressToBar += 10f;
             tapsOk++;
         }
 
-        if (level == 1)
+        if (tapLevel == 1)
         {
             progressToBar += 20f;
             tapsPerfects++;
