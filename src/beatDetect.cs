@@ -70,7 +70,6 @@ public class beatDetect : MonoBehaviour {
 			sum += sample * sample;
 		}
 		
-		// The fixed 4096 matches the samples buffer size set in Start.
-		return Mathf.Sqrt(sum / 4096);
+		return Mathf.Sqrt(sum / samples.Length);
 	}
 }

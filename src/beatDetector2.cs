@@ -75,6 +75,6 @@ public class beatDetector2 : MonoBehaviour {
 			sum += sample * sample;
 		}
 		
-		return Mathf.Sqrt(sum / 4096);
+		return Mathf.Sqrt(sum / samples.Length);
 	}
 }

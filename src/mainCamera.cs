@@ -32,7 +32,7 @@ public class mainCamera : MonoBehaviour {
 		} else {
 			apliquingEffect = true;
 			amount = 5 + amount;
-			GetComponent<Camera> ().orthographicSize = Mathf.Lerp (GetComponent<Camera> ().orthographicSize, amount, 1 * Time.deltaTime);
+			GetComponent<Camera> ().orthographicSize = Mathf.Lerp (GetComponent<Camera> ().orthographicSize, amount, Time.deltaTime);
 		}
 	}
 }

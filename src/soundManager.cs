@@ -28,7 +28,7 @@ public class soundManager : MonoBehaviour
 						 {
 		redoble.mute = false;
 		// Progress 0.9 gives volume 0.2.
-		redoble.volume = (progresoNivel * 1f) - .7f;
+		redoble.volume = progresoNivel - .7f;
 		}
 
 		else {redoble.mute = true;}
