@@ -10,7 +10,7 @@ public class GameTests : Run
 	[InlineData(0, 0, "1", 0.8f, true)]
 	[InlineData(3, 0, "1", 0.8f, false)]
 	[InlineData(0, 5, "5", 0.38f, false)]
-	public void Job03_Play_StartsAtTheSavedCheckpoint_TutorialOnlyOnTheFirstGamesAtLevel1(int played, int checkpoint, string level, float fill, bool tutorial)
+	public void Play_StartsAtTheSavedCheckpoint_TutorialOnlyOnTheFirstGamesAtLevel1(int played, int checkpoint, string level, float fill, bool tutorial)
 	{
 		PlayerPrefs.SetInt("partidasJugadas", played);
 		if (checkpoint > 0)
@@ -28,7 +28,7 @@ public class GameTests : Run
 	}
 
 	[Fact]
-	public void Job04_Level1_SpawnsPairsOfCircles_EachPairOneColourUnlikeTheLast()
+	public void Level1_SpawnsPairsOfCircles_EachPairOneColourUnlikeTheLast()
 	{
 		Transform circles = Scene.parentPoolingCircles.transform;
 		HashSet<GameObject> shown = new HashSet<GameObject>();
@@ -69,7 +69,7 @@ public class GameTests : Run
 	[InlineData(5, "parentPoolingSquares")]
 	[InlineData(14, "parentPoolingLines")]
 	[InlineData(15, "parentPoolingTriangles")]
-	public void Job04_EachLevelsModes_SpawnPairsFromTheirPool(int level, string pool)
+	public void EachLevelsModes_SpawnPairsFromTheirPool(int level, string pool)
 	{
 		PlayerPrefs.SetInt("checkpoint Level", level);
 		Start();
@@ -95,7 +95,7 @@ public class GameTests : Run
 	}
 
 	[Fact]
-	public void Job05_ClosingPair_PlaysThreeRisingClicksInThreeFrames()
+	public void ClosingPair_PlaysThreeRisingClicksInThreeFrames()
 	{
 		Do("click playBtn");
 		entidad first = null;
@@ -112,7 +112,7 @@ public class GameTests : Run
 	}
 
 	[Fact]
-	public void Job05_SquaresShrinkAndGrow_SpinWithThePartnerFollowingTheAngle_AndLeave()
+	public void SquaresShrinkAndGrow_SpinWithThePartnerFollowingTheAngle_AndLeave()
 	{
 		PlayerPrefs.SetInt("checkpoint Level", 5);
 		Start();
@@ -132,7 +132,7 @@ public class GameTests : Run
 	[Theory]
 	[InlineData(0)]
 	[InlineData(1)]
-	public void Job05_LinesSlideAlongTheirModeAndLeaveOffScreen(int mode)
+	public void LinesSlideAlongTheirModeAndLeaveOffScreen(int mode)
 	{
 		GameObject line = Scene.createLine(5, Color.white, mode);
 		Vector3 start = line.transform.position;
@@ -176,7 +176,7 @@ public class GameTests : Run
 	[InlineData(1, 0.09f, "bien!", 10)]
 	[InlineData(1, 0.15f, "Fallado", -15)]
 	[InlineData(1, 0.3f, null, 0)]
-	public void Job06_Tap_JudgesTheOpenPairByItsGap(int kind, float gap, string verdict, int points)
+	public void Tap_JudgesTheOpenPairByItsGap(int kind, float gap, string verdict, int points)
 	{
 		GameObject[] pair = StillPairAtLevel2(kind, gap);
 		Color hit = kind == 0 ? pair[0].GetComponent<entidad>().colorAproved : pair[0].GetComponent<linesEntidad>().colorAproved;
@@ -196,7 +196,7 @@ public class GameTests : Run
 	[InlineData(0, -0.04f)]
 	[InlineData(1, -0.41f)]
 	[InlineData(2, -0.04f)]
-	public void Job07_PairPassedUntapped_Costs15OnceAndTurnsTheMissColour(int kind, float gap)
+	public void PairPassedUntapped_Costs15OnceAndTurnsTheMissColour(int kind, float gap)
 	{
 		GameObject[] pair = StillPairAtLevel2(kind, gap);
 		Do("wait 4");
@@ -206,7 +206,7 @@ public class GameTests : Run
 	}
 
 	[Fact]
-	public void Job08_Hud_FollowsTheProgressAndTheLevel()
+	public void Hud_FollowsTheProgressAndTheLevel()
 	{
 		Do("click playBtn", "wait 0.5");
 		Assert.InRange(Fill, 0.3f, 0.75f);
@@ -231,7 +231,7 @@ public class GameTests : Run
 	}
 
 	[Fact]
-	public void Job09_LevelUpAt100_ShowsTheStrip_SavesTheCheckpoint_AndTheNextGameStartsThere()
+	public void LevelUpAt100_ShowsTheStrip_SavesTheCheckpoint_AndTheNextGameStartsThere()
 	{
 		PlayAndLevelUp(4);
 		Assert.Equal("5", TextOf(Scene.actualLevelText));
@@ -257,7 +257,7 @@ public class GameTests : Run
 	}
 
 	[Fact]
-	public void Job10_GameOverAfterTriangles_CountsThemInTheStatistics()
+	public void GameOverAfterTriangles_CountsThemInTheStatistics()
 	{
 		PlayAndLevelUp(14);
 		Assert.Equal("15", TextOf(Scene.actualLevelText));
@@ -269,7 +269,7 @@ public class GameTests : Run
 	[Theory]
 	[InlineData(0, 0)]
 	[InlineData(1, 1)]
-	public void Job10_GameOverAt0_ShowsTheStatistics_CountsGamesPastLevel1(int levelUps, int gamesPlayed)
+	public void GameOverAt0_ShowsTheStatistics_CountsGamesPastLevel1(int levelUps, int gamesPlayed)
 	{
 		PlayAndLevelUp(levelUps);
 		int frames = 6 * levelUps;

@@ -4,7 +4,7 @@ using Xunit;
 public class MenuTests : Run
 {
 	[Fact]
-	public void Job01_MenuAtStart_ShowsSavedCheckpointAndBetaInfo_HidesTheGameAfter2s()
+	public void MenuAtStart_ShowsSavedCheckpointAndBetaInfo_HidesTheGameAfter2s()
 	{
 		Do("wait 2.1");
 		Assert.True(Menu.mainMenuPatentCanvas.activeInHierarchy);
@@ -22,14 +22,14 @@ public class MenuTests : Run
 	}
 
 	[Fact]
-	public void Job02_BetaInfoOk_HidesIt()
+	public void BetaInfoOk_HidesIt()
 	{
 		Do("click okInfoBeta");
 		Assert.False(Menu.betaInfoMessages.activeSelf);
 	}
 
 	[Fact]
-	public void Job11_Escape_AsksToLeave_0HidesTheQuestion_1Quits()
+	public void Escape_AsksToLeave_0HidesTheQuestion_1Quits()
 	{
 		Do("key Escape", "wait 0.1");
 		Assert.True(Menu.confirmacionSalirCanvas.transform.Find("exit 1").gameObject.activeInHierarchy);
@@ -41,7 +41,7 @@ public class MenuTests : Run
 	}
 
 	[Fact]
-	public void Job12_DifferentSaveVersion_WipesEverySavedValueAndReloadsTheScene()
+	public void DifferentSaveVersion_WipesEverySavedValueAndReloadsTheScene()
 	{
 		PlayerPrefs.SetFloat("gameSavesVersion", 1.1f);
 		PlayerPrefs.SetInt("partidasJugadas", 3);

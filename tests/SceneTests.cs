@@ -6,14 +6,14 @@ using Xunit;
 public class SceneTests : Run
 {
 	[Fact]
-	public void Job15_FpsLabel_ShowsTheFrameTimeInMsAndTheFramesASecond()
+	public void FpsLabel_ShowsTheFrameTimeInMsAndTheFramesASecond()
 	{
 		Do("wait 3", "screen");
 		Assert.Contains("label 16.7 (60 fps)", log.ToString());
 	}
 
 	[Fact]
-	public void Job15_Background_ReshufflesWithinItsRangesAndSpins()
+	public void Background_ReshufflesWithinItsRangesAndSpins()
 	{
 		linesBg background = Object.FindObjectOfType<linesBg>();
 		FieldInfo targets = typeof(linesBg).GetField("pointsToSet", BindingFlags.Instance | BindingFlags.NonPublic);
@@ -35,7 +35,7 @@ public class SceneTests : Run
 	}
 
 	[Fact]
-	public void Job13_Sound_RhythmAndDrumRollFollowTheProgress_ClipsPlayByName()
+	public void Sound_RhythmAndDrumRollFollowTheProgress_ClipsPlayByName()
 	{
 		soundManager sounds = Object.FindObjectOfType<soundManager>();
 		Do("click playBtn", "wait 0.2");
@@ -50,7 +50,7 @@ public class SceneTests : Run
 	}
 
 	[Fact]
-	public void Job14_Camera_FirstColourOnTheFirstGame_DepthEffectEasesTheSize_OffRestoresIt()
+	public void Camera_FirstColourOnTheFirstGame_DepthEffectEasesTheSize_OffRestoresIt()
 	{
 		mainCamera camera = Object.FindObjectOfType<mainCamera>();
 		Camera view = camera.GetComponent<Camera>();
@@ -67,7 +67,7 @@ public class SceneTests : Run
 	}
 
 	[Fact]
-	public void Job16_BeatDetectors_RunEveryFrameOfTheWholeScene_WithoutErrors()
+	public void BeatDetectors_RunEveryFrameOfTheWholeScene_WithoutErrors()
 	{
 		// Their result is a local that nothing reads: running the scene's frames with them is the test.
 		Assert.NotNull(Object.FindObjectOfType<beatDetect>());
@@ -77,7 +77,7 @@ public class SceneTests : Run
 	}
 
 	[Fact]
-	public void Job17_Ads_InterstitialShownAtSomeGameOvers_RequestedAgainAfterShowing()
+	public void Ads_InterstitialShownAtSomeGameOvers_RequestedAgainAfterShowing()
 	{
 		PlayerPrefs.SetInt("checkpoint Level", 15);
 		Start();
